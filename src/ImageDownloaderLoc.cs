@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+public class ImageDownloaderLoc : MonoBehaviour {
+  public string url;
+
+  IEnumerator Start () {
+
+    if(Application.systemLanguage == SystemLanguage.Japanese ){
+      url += "ad01jp.jpg";
+    }else{
+      url += "ad01en.jpg";
+    }
+
+    WWW www = new WWW(url);
+    yield return www;
+
+    RawImage rawImage = GetComponent<RawImage>();
+
+    rawImage.texture = www.textureNonReadable;
+    rawImage.SetNativeSize();
+  }
+}
