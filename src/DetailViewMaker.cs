@@ -182,7 +182,7 @@ public class DetailViewMaker : MonoBehaviour {
         Debug.Log("＊＊スタート　配置　d10CaseInput : " + GD.d10CaseInput
                   + "\n＊＊スタート　数　pencilCount: " + pencilCount);
 
-        if(pencilCount > 1){
+        if(pencilCount > 0){
           for(int i=0; i <= pencilCount - 1; i++){
             var c = GD.d10CaseInput.Substring(i,1);
             int num = int.Parse(c) - 3;
@@ -357,7 +357,7 @@ public class DetailViewMaker : MonoBehaviour {
         Debug.Log("＊＊スタート　配置　d10CaseInput : " + GD.d10CaseInput
                   + "\n＊＊スタート　数　pencilCount: " + pencilCount);
         
-        if(pencilCount > 1){
+        if(pencilCount > 0){
           for(int i=0; i <= pencilCount - 1; i++){
             var c = GD.d10CaseInput.Substring(i,1);
             PVM.MakePartsView("d10pencilCase" + i + c);

@@ -114,7 +114,9 @@ public class MainViewMaker : MonoBehaviour {
         }
         PartsBase.transform.SetParent(obj.transform, false);
         EachBtnBase.transform.SetParent(obj.transform, false);
-        GD.Destroy_(GameObject.Find(GD.pastViewName));
+        //前のシーンのビュー名が自身の名前と同じ場合は自身を消さない
+        GameObject pastView = GameObject.Find(GD.pastViewName);
+        if (pastView != obj) GD.Destroy_(pastView);
     }
 
 }

@@ -117,7 +117,7 @@ public class StartController : MonoBehaviour
         }
             
         int keyLength = GD.d10CaseInput.Length;
-        if (keyLength > 1 ) {
+        if (keyLength > 0 ) {
             for (int i = 0; i <= keyLength - 1; i++) {
                 string itemNum = GD.d10CaseInput.Substring (i, 1);
                 int itemNumInt = int.Parse(itemNum) - 3;

@@ -1,5 +1,7 @@
 using System.Globalization;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -37,6 +39,29 @@ public abstract class GameTest : IDisposable
     {
         for (int i = 0; i < frames && (i == 0 || Engine.Busy); i++) Engine.Frame(1f / 15);
     }
+
+    // Loads a scene through host/'s builders, as the program does, and runs it until it is idle.
+    protected static void Load(string scene)
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+        RunFrames();
+    }
+
+    protected static void Tap(params string[] names)
+    {
+        foreach (string name in names)
+        {
+            Assert.True(Host.Tap(name), "no active button " + name);
+            RunFrames();
+        }
+    }
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static string Sprite(string name) => GameObject.Find(name).GetComponent<Image>().sprite.name;
+
+    protected static string Label => GameObject.Find("ExplainLabel").GetComponent<Text>().text;
 
     public void Dispose() => Console.SetOut(console);
 }
