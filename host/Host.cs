@@ -22,10 +22,11 @@ public static class Host
             lines.CompleteAdding();
         }) { IsBackground = true }.Start();
         bool print = true;
-        while (true)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (double next = 0; ; next += FrameLength)
         {
             Engine.Frame(FrameLength);
-            Thread.Sleep(TimeSpan.FromSeconds(FrameLength));
+            Thread.Sleep(TimeSpan.FromSeconds(Math.Max(0, next + FrameLength - clock.Elapsed.TotalSeconds)));
             if (Engine.Busy) continue;
             if (print) Console.Write(Screen());
             print = lines.TryTake(out string name);
