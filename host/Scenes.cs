@@ -16,6 +16,7 @@ public static class Scenes
     {
         Engine.RegisterScene("0_Top", () => Build(TopScene));
         Engine.RegisterScene("1_main", () => Build(MainScene));
+        Engine.RegisterScene("3_End", () => Build(EndScene));
     }
 
     static void TopScene()
@@ -26,7 +27,48 @@ public static class Scenes
         Add<ClearDetailMaker>(holder);
         MoreAppBtnController more = Add<MoreAppBtnController>(holder);
 
+        GameObject title = Obj("Title");
+        title.AddComponent<Text>().text = "脱出ゲーム";
+        Add<TextLocalizer>(title).textEnglish = "Escape Game";
+        GameObject keyVisual = Obj("KeyVisual");
+        keyVisual.AddComponent<RawImage>();
+        Add<StreamingImageImporter>(keyVisual).fileName = "twitterImg_s.jpg";
         Btn("BtnStart", null, () => navigator.NavigateTo(1));
+        Btn("BtnShare", null, sns.BtnShareAtTopPageClicked);
+
+        GameObject selfAd = Obj("SelfAd", Btn("BtnSelfAd", null, more.BtnSelfAdTouched));
+        selfAd.AddComponent<RawImage>();
+        Add<ImageDownloaderLoc>(selfAd).url = AdBaseUrl;
+        GameObject newAppIcon = Obj("NewAppIcon", Btn("BtnNewAppIcon", null, more.BtnNewAppIconTouched));
+        newAppIcon.AddComponent<RawImage>();
+        Add<ImageDownloader>(newAppIcon).url = AdBaseUrl + "icon.png";
+        Action[] icons = { more.BtnIcon0Touched, more.BtnIcon1Touched, more.BtnIcon2Touched, more.BtnIcon3Touched, more.BtnIcon4Touched };
+        for (int i = 0; i < icons.Length; i++) Btn("BtnIcon" + i, null, icons[i]);
+
+        // 部屋のプレビュー: 表示中の絵 Image/11 と、スライドする絵のプレハブ
+        GameObject preview = Obj("RoomPreview");
+        preview.GetComponent<RectTransform>().sizeDelta = new Vector2(640f, 640f);
+        AnimationController4 slide = Add<AnimationController4>(preview);
+        Obj("ImageMainFix", preview).AddComponent<Image>().sprite = Resources.Load<Sprite>("Image/11");
+        Obj("Movebase", preview);
+        Btn("BtnPreviewLeft", preview, slide.BtnLeftPushed);
+        Btn("BtnPreviewRight", preview, slide.BtnRightPushed);
+        Prefab("ImageMain").AddComponent<Image>();
+        Prefab("MaskMain");
+        Prefab("MaskLeft").GetComponent<RectTransform>().anchoredPosition = new Vector2(-640f, 0f);
+        Prefab("MaskRight").GetComponent<RectTransform>().anchoredPosition = new Vector2(640f, 0f);
+    }
+
+    static void EndScene()
+    {
+        GameObject holder = Obj("Controllers");
+        Add<ClearController>(holder);
+        Add<ClearDetailMaker>(holder);
+        SnsController sns = Add<SnsController>(holder);
+        Navigator navigator = Add<Navigator>(holder);
+        Obj("ResultLabel").AddComponent<Text>();
+        Btn("BtnShare", null, sns.BtnShareAtGameClearClicked);
+        Btn("BtnTop", null, () => navigator.NavigateTo(0));
     }
 
     static void MainScene()
