@@ -77,6 +77,9 @@ public class GD : MonoBehaviour {
 	public static int[] d13ColNum=new int[5];
 	public static int[] d10CaseNum=new int[5];
 	public static string d10CaseCorrect="6543";
+	public static string d11SliderCorrect="1011";
+	public static string d10NumCorrect="3817";
+	public static string d11ShapeCorrect="123";
 	public static int[] d11DialNum=new int[3];
 
 

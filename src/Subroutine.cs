@@ -18,12 +18,22 @@ public GameObject MainViewBaseBehind;
 private CanvasGroup MainViewGroup;
 
     public void DestroyChild() {
+        DestroyAllBtn ();
+        DestroyAllParts ();
     }
 
+    //今のEachBtnBaseの下のボタンを消去
     public void DestroyAllBtn() {
+        foreach (Transform child in GameObject.Find (GD.currEachBtnBaseName).transform) {
+            Destroy (child.gameObject);
+        }
     }
 
+    //今のPartsBaseの下のパーツを消去
     public void DestroyAllParts() {
+        foreach (Transform child in GameObject.Find (GD.currPartsBaseName).transform) {
+            Destroy (child.gameObject);
+        }
     }
 
     public void MakeButton2 (string flag , float x, float y , float x1 , float y1 , string tag){
