@@ -63,10 +63,7 @@ public TextMaker TxM;
         case "d11slider2":
         case "d11slider3":
             SR.PlaySE ("ButtonSlide");
-            old = GD.d11SliderNum [i];
-            GD.d11SliderNum [i] = 1 - old;
-            PVM.MakePartsView (tag + GD.d11SliderNum [i], tag + old);
-            if (Digits (GD.d11SliderNum, 4) == GD.d11SliderCorrect) {
+            if (CountUp (GD.d11SliderNum, i, 2, tag, GD.d11SliderCorrect)) {
                 Resolve ("11sliderResolve", EvM.Play11SliderOpen ());
             }
             break;
@@ -78,10 +75,7 @@ public TextMaker TxM;
         case "d10numBtn3":
             StartCoroutine (EvM.PlayPushBtn (tag));
             SR.PlaySE ("ButtonPush");
-            old = GD.d10Num [i];
-            GD.d10Num [i] = (old + 1) % 10;
-            PVM.MakePartsView (tag + GD.d10Num [i], tag + old);
-            if (Digits (GD.d10Num, 4) == GD.d10NumCorrect) {
+            if (CountUp (GD.d10Num, i, 10, tag, GD.d10NumCorrect)) {
                 Resolve ("10NumResolve", EvM.Play10DrawerOpen ());
             }
             break;
@@ -92,10 +86,7 @@ public TextMaker TxM;
         case "d11btnShape2":
             StartCoroutine (EvM.PlayPushBtn (tag));
             SR.PlaySE ("ButtonPush");
-            old = GD.d11ShapeNum [i];
-            GD.d11ShapeNum [i] = (old + 1) % 4;
-            PVM.MakePartsView (tag + GD.d11ShapeNum [i], tag + old);
-            if (Digits (GD.d11ShapeNum, 3) == GD.d11ShapeCorrect) {
+            if (CountUp (GD.d11ShapeNum, i, 4, tag, GD.d11ShapeCorrect)) {
                 Resolve ("11ShapeResolve", EvM.Play11ShapeOpen ());
             }
             break;
@@ -165,10 +156,7 @@ public TextMaker TxM;
         case "d11dial1":
         case "d11dial2":
             SR.PlaySE ("DialRotate");
-            old = GD.d11DialNum [i];
-            GD.d11DialNum [i] = (old + 1) % 10;
-            PVM.MakePartsView (tag + GD.d11DialNum [i], tag + old);
-            if (Digits (GD.d11DialNum, 3) == "745") {
+            if (CountUp (GD.d11DialNum, i, 10, tag, "745")) {
                 Resolve ("11dialResolve", EvM.Play11DialOpen ());
             }
             break;
@@ -188,6 +176,14 @@ public TextMaker TxM;
             PlayerPrefs.SetString ("d10CaseInput", GD.d10CaseInput);
             DVM.MakeDetailView ("d10pencilCase");
         }
+    }
+
+    //i番目の数字を一つ進めて描き直し、答えと比べる
+    bool CountUp (int[] nums, int i, int count, string tag, string answer) {
+        int old = nums [i];
+        nums [i] = (old + 1) % count;
+        PVM.MakePartsView (tag + nums [i], tag + old);
+        return Digits (nums, answer.Length) == answer;
     }
 
     void Resolve (string flag, IEnumerator playEvent) {
