@@ -63,5 +63,9 @@ public abstract class GameTest : IDisposable
 
     protected static string Label => GameObject.Find("ExplainLabel").GetComponent<Text>().text;
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        File.Delete(PlayerPrefs.FilePath);
+    }
 }

@@ -75,7 +75,7 @@ public class TopEndSceneTests : GameTest
         {
             Scenes.AdBaseUrl = fileUrl;
         }
-        Assert.True(serving.Wait(5000));
+        Assert.True(SpinWait.SpinUntil(() => serving.IsCompleted, 5000));
         Assert.Equal((320, 50), (Texture("SelfAd").width, Texture("SelfAd").height));
         Assert.Equal((57, 57), (Texture("NewAppIcon").width, Texture("NewAppIcon").height));
     }
