@@ -126,8 +126,10 @@ namespace UnityEngine
         public static int GetInt(string key) => store.ints.TryGetValue(key, out int v) ? v : 0;
         public static string GetString(string key) => store.strings.TryGetValue(key, out string v) ? v : "";
 
+        // An unchanged value is not written again: the play time is set every frame.
         public static void SetInt(string key, int value)
         {
+            if (store.ints.TryGetValue(key, out int v) && v == value) return;
             store.ints[key] = value;
             Save();
         }
