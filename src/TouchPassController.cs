@@ -168,14 +168,22 @@ public TextMaker TxM;
         if (GD.Yes ("10erasorSet") && GD.d10CaseInput == GD.d10CaseCorrect) {
             Resolve ("10caseResolve", EvM.Play10ShelfROpen ());
         } else if (GD.d10CaseInput.Length == 4 && GD.d10CaseInput != GD.d10CaseCorrect) {
-            SR.PlaySE ("wrongSound");
-            foreach (char c in GD.d10CaseInput) {
-                ItC.ManageItem (pencils [c - '3']);
-            }
-            GD.d10CaseInput = string.Empty;
-            PlayerPrefs.SetString ("d10CaseInput", GD.d10CaseInput);
-            DVM.MakeDetailView ("d10pencilCase");
+            StartCoroutine (GivePencilsBack ());
         }
+    }
+
+    //四本目を見せてから色えんぴつを戻し、ペンケースを描き直す
+    IEnumerator GivePencilsBack () {
+        LaC.SetTouchBlockButton (true);
+        yield return new WaitForSeconds (0.6f);
+        SR.PlaySE ("wrongSound");
+        foreach (char c in GD.d10CaseInput) {
+            ItC.ManageItem (pencils [c - '3']);
+        }
+        GD.d10CaseInput = string.Empty;
+        PlayerPrefs.SetString ("d10CaseInput", GD.d10CaseInput);
+        DVM.MakeDetailView ("d10pencilCase");
+        LaC.SetTouchBlockButton (false);
     }
 
     //i番目の数字を一つ進めて描き直し、答えと比べる

@@ -112,7 +112,7 @@ public class PuzzleTests : GameTest
         Assert.Contains("sound blip1", output.ToString());
         Assert.Equal("", PlayerPrefs.GetString("d10CaseInput"));
         Assert.Equal(new[] { "_pencil3", "_pencil5", "_pencil4", "_pencil6" }, Enumerable.Range(0, 4).Select(i => Sprite("Item" + i)));
-        Assert.False(Shown("d10pencilCase03"));
+        Assert.DoesNotContain(Enumerable.Range(0, 4), n => "3456".Any(c => Shown("d10pencilCase" + n + c)));
 
         Tap("ItemBtn4", "d10erasor_btn");
         Assert.True(GD.Yes("10erasorSet") && Shown("d10pencilCaseE"));
