@@ -31,8 +31,10 @@ public class RectTransformMover : MonoBehaviour
     void MoveStep(float t)
     {
         GetComponent<RectTransform> ().anchoredPosition = new Vector2 (from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
+        //終わったら外す　同じ物をまた動かすとき、前の移動が一緒に呼ばれないように
         if (t >= 1f) {
             onComplete ();
+            Destroy (this);
         }
     }
 }
