@@ -420,7 +420,7 @@ public class DetailViewMaker : MonoBehaviour {
       case "d11dialOpen": //所持アイテム使用済で出現しているよう注意までの状態
         SR.UpdateMainView(tag);
         GD.PlaySE("DoorOpen");
-        SR.MakeButton2("Nom", 0f, 0f, 640f, 640f, "d10shelfDoor");
+        SR.MakeButton2("Nom", 0f, 0f, 640f, 640f, "d11dial");
 
         item = "_escKey";
         if(GD.No(item)){

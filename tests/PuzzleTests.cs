@@ -130,6 +130,8 @@ public class PuzzleTests : GameTest
         Assert.False(GD.Yes("11dialResolve"));
         Tap(Times(5, "d11dial2_btn"));
         AssertSolved("11dialResolve", "d11dialOpen", "_escKey_btn");
+        Tap("d11dial_btn");
+        Assert.Equal("d11dial", GD.currViewName);
     }
 
     [Fact]
