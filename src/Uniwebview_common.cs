@@ -67,11 +67,11 @@ public class UniWebViewEdgeInsets {
 	/// Compares the four fields through Equals rather than by reference.
 	/// </summary>
 	public static bool operator == (UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-		return inset1.Equals(inset2);
+		return Equals(inset1, inset2);
 	}
 	
 	public static bool operator != (UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-		return !inset1.Equals(inset2);
+		return !Equals(inset1, inset2);
 	}
 }
 

@@ -66,6 +66,8 @@ public class PartsTests : GameTest
 
         Assert.True(new UniWebViewEdgeInsets(1, 2, 3, 4) == new UniWebViewEdgeInsets(1, 2, 3, 4));
         Assert.True(new UniWebViewEdgeInsets(1, 2, 3, 4) != new UniWebViewEdgeInsets(4, 3, 2, 1));
+        UniWebViewEdgeInsets none = null;
+        Assert.True(none == null && none != new UniWebViewEdgeInsets(1, 2, 3, 4));
         Assert.Equal("file:///android_asset/hint.html", UniWebViewHelper.streamingAssetURLForPath("hint.html"));
     }
 
