@@ -9,6 +9,7 @@ public class ImageDownloader : MonoBehaviour {
     Debug.Log("＊＊ダウンロードスタート : " + url + " ＊＊");
     WWW www = new WWW(url);
     yield return www;
+    if (!string.IsNullOrEmpty(www.error)) yield break;
 
     RawImage rawImage = GetComponent<RawImage>();
 

@@ -15,6 +15,7 @@ public class ImageDownloaderLoc : MonoBehaviour {
 
     WWW www = new WWW(url);
     yield return www;
+    if (!string.IsNullOrEmpty(www.error)) yield break;
 
     RawImage rawImage = GetComponent<RawImage>();
 
