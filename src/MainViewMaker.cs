@@ -32,7 +32,7 @@ public class MainViewMaker : MonoBehaviour {
         GameObject EachBtnBase = Instantiate(BaseObject);
         EachBtnBase.name = GD.currEachBtnBaseName=strRoomID + "EachBtnBase";
         Debug.Log("MainRoom : "+strRoomID+" \n");
-        GameObject MainView__ = new GameObject(string.Empty);
+        GameObject MainView__ = null;
 
         switch(position){
             case "center":
