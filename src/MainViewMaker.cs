@@ -103,6 +103,7 @@ public class MainViewMaker : MonoBehaviour {
 
         yield return file;
         obj.GetComponent<RawImage>().texture = file.textureNonReadable;
+        file.Dispose();
         switch (hierarchy)
         {
             case "Nom":

@@ -29,6 +29,7 @@ public class PartsViewMaker : MonoBehaviour {
         WWW file =new WWW(filePath);
         yield return file;
         obj.GetComponent<RawImage>().texture = file.textureNonReadable;
+        file.Dispose();
         GameObject PartsBase = GameObject.Find(GD.currPartsBaseName);
         obj.transform.SetParent(PartsBase.transform, false);
         Destroy(GameObject.Find(pastparts), 0.02f);
@@ -44,6 +45,7 @@ public class PartsViewMaker : MonoBehaviour {
         WWW file = new WWW(filePath);
         yield return file;
         obj.GetComponent<RawImage>().texture = file.textureNonReadable;
+        file.Dispose();
         GameObject PartsBase = GameObject.Find(GD.currPartsBaseName);
         obj.transform.SetParent(PartsBase.transform, false);
     }

@@ -140,6 +140,7 @@ private CanvasGroup MainViewGroup;
         yield return file;
 
         obj.GetComponent<RawImage>().texture = file.textureNonReadable;
+        file.Dispose();
 
         obj.transform.SetParent(MainViewBaseBehind.transform, false);
 

@@ -12,5 +12,6 @@ public class ViewBaseUpdator : MonoBehaviour {
         WWW file = new WWW(filePath);
         yield return file;
         gameObject.GetComponent<RawImage>().texture = file.textureNonReadable;
+        file.Dispose();
     }
 }

@@ -212,6 +212,9 @@ namespace UnityEngine
             }
         }
 
+        // Nothing native is held here to free.
+        public void Dispose() { }
+
         public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);
     }
 
