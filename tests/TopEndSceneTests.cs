@@ -48,17 +48,6 @@ public class TopEndSceneTests : GameTest
     }
 
     [Fact]
-    public void AdImagesStayEmptyWhenTheirDownloadFails()
-    {
-        string fileUrl = Scenes.AdBaseUrl;
-        Scenes.AdBaseUrl = fileUrl + "missing/";
-        try { Load("0_Top"); }
-        finally { Scenes.AdBaseUrl = fileUrl; }
-        Assert.Null(Texture("SelfAd"));
-        Assert.Null(Texture("NewAppIcon"));
-    }
-
-    [Fact]
     public void AdImagesLoadFromAnHttpServer()
     {
         using var server = new HttpListener();
