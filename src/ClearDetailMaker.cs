@@ -42,7 +42,7 @@ public class ClearDetailMaker : MonoBehaviour {
   public string StringPlayTime() {
     SetLocalize();
 
-    int a = PlayerPrefs.GetInt("totalSecond");
+    int second = PlayerPrefs.GetInt("totalSecond");
     
     int minutes = 0;
     int hour = 0;
@@ -55,28 +55,28 @@ public class ClearDetailMaker : MonoBehaviour {
 
     string str = string.Empty;
     
-    Debug.Log("＊＊second: " + a + " ＊＊");
+    Debug.Log("＊＊second: " + second + " ＊＊");
 
 
-      if (a >= 60){
-        second2 = a % 60;
+      if (second >= 60){
+        second2 = second % 60;
         Debug.Log("＊＊second2 : " + second2 + " ＊＊");
         
-        minutes = (int) a / 60;
+        minutes = second / 60;
         Debug.Log("＊＊minutes : " + minutes + " ＊＊");
      
         minutes2 = minutes % 60;
         Debug.Log("＊＊minutes2 : " + minutes2 + " ＊＊");
         
       } else {
-        second2 = a;
+        second2 = second;
       }
      
       if (minutes >= 60){
         minutes2 = minutes % 60;
         Debug.Log("＊＊minutes2 : " + minutes2 + " ＊＊");
         
-        hour = (int) minutes / 60;
+        hour = minutes / 60;
         Debug.Log("＊＊hour : " + hour + " ＊＊");
      
         hour2 = hour % 24;
@@ -87,7 +87,7 @@ public class ClearDetailMaker : MonoBehaviour {
         hour2 = hour % 24;
         Debug.Log("＊＊hour2 : " + hour2 + " ＊＊");
         
-        day = (int) hour / 24;
+        day = hour / 24;
         Debug.Log("＊＊day : " + day + " ＊＊");
 
 

@@ -95,11 +95,11 @@ public class SoundPlayer
 		
 		// The clip is loaded on the first request for this name and kept in the entry, so later
 		// plays skip Resources.Load.
-		AudioClipInfo a = audioClips[ seName ];
+		AudioClipInfo info = audioClips[ seName ];
 		
 		// まだ音データをロードしていない場合
-		if( a.clip == null )
-			a.clip = (AudioClip)Resources.Load( a.resourceName );
+		if( info.clip == null )
+			info.clip = (AudioClip)Resources.Load( info.resourceName );
 		
 		// 再生用オブジェクトがなかったら作成
 		if( null == soundPlayerObj )
@@ -111,7 +111,7 @@ public class SoundPlayer
 		}
 		
 		// PlayOneShot lets sounds overlap on the single source instead of cutting each other off.
-		audioSource.PlayOneShot (a.clip);
+		audioSource.PlayOneShot (info.clip);
 		
 		return true;
 	}
