@@ -38,7 +38,7 @@ private CanvasGroup MainViewGroup;
 
     public void MakeButton2 (string flag , float x, float y , float x1 , float y1 , string tag){
         Resources.UnloadUnusedAssets ();
-        GameObject button = Instantiate (ButtonFlex) as GameObject;
+        GameObject button = Instantiate (ButtonFlex);
         button.name = tag + "_btn";
 
         RectTransform buttonRT = button.GetComponent<RectTransform> ();
@@ -78,7 +78,7 @@ private CanvasGroup MainViewGroup;
     }
 
 	 public void MakeButton (string flag ,float x, float y , float width , float height , string tag) {
-		GameObject button = Instantiate (ButtonFlex) as GameObject;
+		GameObject button = Instantiate (ButtonFlex);
 
         button.name = tag + "_btn";
 		RectTransform buttonRT = button.GetComponent<RectTransform> ();
@@ -112,15 +112,15 @@ private CanvasGroup MainViewGroup;
 
 	//画像と親を設定するメソッド
 	public void UpdateMainView(string imgname) {
-        GameObject partsBase = Instantiate (BaseObject) as GameObject;
+        GameObject partsBase = Instantiate (BaseObject);
         partsBase.name =  GD.currPartsBaseName = imgname + "PartsBase" + PlayerPrefs.GetInt ("touchCnt");
 
-        GameObject buttonBase = Instantiate (BaseObject) as GameObject;
+        GameObject buttonBase = Instantiate (BaseObject);
         buttonBase.name =  GD.currEachBtnBaseName = imgname + "EachBtnBase" + PlayerPrefs.GetInt ("touchCnt");
         Debug.Log ("UpdateMainView : " + imgname + " \n");
 
         // 画像のload
-        GameObject newImage = Instantiate(MainView) as GameObject;
+        GameObject newImage = Instantiate(MainView);
         GD.pastViewName = GD.currViewName;
         newImage.name = GD.currViewName = imgname;
 
