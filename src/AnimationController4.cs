@@ -28,9 +28,7 @@ public class AnimationController4 : MonoBehaviour
 
         GameObject NowImageMain = Instantiate(ImageMain);
         NowImageMain.transform.SetParent(MaskMain_.transform, false);
-        var PATHnowImg = "Image/1" + dirID;
-        var loadSprite0 = Resources.Load<Sprite>(PATHnowImg);
-        NowImageMain.GetComponent<Image>().sprite = loadSprite0;
+        NowImageMain.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/1" + dirID);
 
         Vector2 endPos = MaskMain_.GetComponent<RectTransform>().anchoredPosition;
         endPos.x = -GetComponent<RectTransform>().rect.width;
@@ -49,9 +47,7 @@ public class AnimationController4 : MonoBehaviour
         GameObject ImageMain_ = Instantiate(ImageMain);
         ImageMain_.transform.SetParent(MaskRight_.transform, false);
 
-        var PATH = "Image/1" + dirID;
-
-        var loadSprite = Resources.Load<Sprite>(PATH);
+        var loadSprite = Resources.Load<Sprite>("Image/1" + dirID);
         ImageMain_.GetComponent<Image>().sprite = loadSprite;
         ImageMainFix.GetComponent<Image>().sprite = loadSprite;
 
@@ -70,9 +66,7 @@ public class AnimationController4 : MonoBehaviour
 
         GameObject NowImageMain = Instantiate(ImageMain);
         NowImageMain.transform.SetParent(MaskMain_.transform, false);
-        var PATHnowImg = "Image/1" + dirID;
-        var loadSprite0 = Resources.Load<Sprite>(PATHnowImg);
-        NowImageMain.GetComponent<Image>().sprite = loadSprite0;
+        NowImageMain.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/1" + dirID);
 
         Vector2 endPos = MaskMain_.GetComponent<RectTransform>().anchoredPosition;
         endPos.x = GetComponent<RectTransform>().rect.width;
@@ -94,9 +88,7 @@ public class AnimationController4 : MonoBehaviour
         GameObject ImageMain_ = Instantiate(ImageMain);
         ImageMain_.transform.SetParent(MaskLeft_.transform, false);
 
-        var PATH = "Image/1" + dirID;
-
-        var loadSprite = Resources.Load<Sprite>(PATH);
+        var loadSprite = Resources.Load<Sprite>("Image/1" + dirID);
         ImageMain_.GetComponent<Image>().sprite = loadSprite;
         ImageMainFix.GetComponent<Image>().sprite = loadSprite;
 

@@ -3,37 +3,30 @@ using UnityEngine;
 public class MoreAppBtnController : MonoBehaviour {
 
 	public void BtnSelfAdTouched (){
-		string url = GD.andIcon0Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon0Url);
 	}
 
 public void BtnNewAppIconTouched (){
-        string url = GD.andThisAppUrl;
-        Application.OpenURL (url);
+        Application.OpenURL (GD.andThisAppUrl);
     }
 
 	public void BtnIcon0Touched () {
-		string url = GD.andIcon0Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon0Url);
 	}
 
 	public void BtnIcon1Touched () {
-		string url = GD.andIcon1Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon1Url);
 	}
 
 	public void BtnIcon2Touched () {
-		string url = GD.andIcon2Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon2Url);
 	}
 
 	public void BtnIcon3Touched () {
-		string url = GD.andIcon3Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon3Url);
 	}
 
 	public void BtnIcon4Touched () {
-		string url = GD.andIcon4Url;
-		Application.OpenURL (url);
+		Application.OpenURL (GD.andIcon4Url);
 	}
 }

@@ -41,8 +41,7 @@ public class SetController : MonoBehaviour
     //レビュー
     public void BtnReviewTouched (){
         Singleton<SoundPlayer>.instance.playSE("commonBtn");
-        string url = GD.andThisAppUrl;
-        Application.OpenURL (url);
+        Application.OpenURL (GD.andThisAppUrl);
 
     }
 

@@ -161,7 +161,6 @@ private CanvasGroup MainViewGroup;
     }
 
     public bool Item (string selectItem){
-        bool b = GD.selectItem == selectItem;
-        return b;
+        return GD.selectItem == selectItem;
     }
 }
