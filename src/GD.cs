@@ -62,8 +62,8 @@ public class GD : MonoBehaviour {
 	public static int[] d11SliderNum=new int[4];
 	public static int d13TouchCnt=0;
 	public static int[] d13Num=new int[4];
-	public static int d110BellCnt=0;
-	public static string d110BellInput;
+	public static int d10BellCnt=0;
+	public static string d10BellInput;
 	public static string d10CaseInput;
 	public static int[] d10Num=new int[4];
 
@@ -73,7 +73,7 @@ public class GD : MonoBehaviour {
 
 	//d10
 	public static int[] d10BellNum=new int[4];
-	public static string d110BellCorrect="03120132";
+	public static string d10BellCorrect="03120132";
 	public static int[] d13ColNum=new int[5];
 	public static int[] d10CaseNum=new int[5];
 	public static string d10CaseCorrect="6543";

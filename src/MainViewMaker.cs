@@ -61,7 +61,7 @@ public class MainViewMaker : MonoBehaviour {
                 SR.MakeButton2("Nom", 350f, 100f, 500f, 250f, "d10drawer");
                 SR.MakeButton2("Nom", 160f, 230f, 300f, 320f, "d10bell");
                 SR.MakeButton2("Nom", 240f, 320f, 400f, 500f, "d10picture");
-                GD.d110BellCnt = 0; GD.d110BellInput = string.Empty;
+                GD.d10BellCnt = 0; GD.d10BellInput = string.Empty;
                 break;
 
             case "11":

@@ -98,14 +98,14 @@ public TextMaker TxM;
         case "d10bell3":
             StartCoroutine (EvM.Play10bellBtn (tag));
             SR.PlaySE ("touchBell");
-            GD.d110BellInput += i;
-            GD.d110BellCnt++;
-            if (GD.d110BellCnt == GD.d110BellCorrect.Length) {
-                if (GD.d110BellInput == GD.d110BellCorrect) {
+            GD.d10BellInput += i;
+            GD.d10BellCnt++;
+            if (GD.d10BellCnt == GD.d10BellCorrect.Length) {
+                if (GD.d10BellInput == GD.d10BellCorrect) {
                     Resolve ("10bellResolve", EvM.Play10ShelfLOpen ());
                 } else {
-                    GD.d110BellInput = string.Empty;
-                    GD.d110BellCnt = 0;
+                    GD.d10BellInput = string.Empty;
+                    GD.d10BellCnt = 0;
                 }
             }
             break;

@@ -80,10 +80,10 @@ public class PuzzleTests : GameTest
     public void BellsStartOverAfterAWrongTuneAndOpenOnTheRightOne()
     {
         Play(new string[0], Times(8, "d10bell1_btn").Prepend("d10bell_btn").ToArray());
-        Assert.Equal(("", 0), (GD.d110BellInput, GD.d110BellCnt));
+        Assert.Equal(("", 0), (GD.d10BellInput, GD.d10BellCnt));
         Assert.False(GD.Yes("10bellResolve"));
 
-        Tap(GD.d110BellCorrect.Select(c => "d10bell" + c + "_btn").ToArray());
+        Tap(GD.d10BellCorrect.Select(c => "d10bell" + c + "_btn").ToArray());
         AssertSolved("10bellResolve", "d10shelfDoorL", "_erasor_btn");
     }
 
