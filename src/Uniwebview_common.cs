@@ -96,7 +96,7 @@ public struct UniWebViewMessage {
 			// pieces are ignored.
 			string[] pathAndQuery = components.Split(new char[]{ '?' });
 			
-			// Trailing slashes are trimmed, so the example path is "open/room".
+			// Trailing slashes are trimmed, so "open/room//" becomes the path "open/room".
 			path = pathAndQuery[0].TrimEnd(new char[]{'/'});
 			
 			args = new Dictionary<string, string>();
@@ -104,7 +104,7 @@ public struct UniWebViewMessage {
 				string[] argSplit = pathAndQuery[1].Split(new char[]{ '&' });
 				foreach (string argPair in argSplit) {
 					// Pairs without '=' such as "x" are skipped, only the text after the first '='
-					// is kept, and a repeated key keeps its last value; the example yields args
+					// is kept, and a repeated key keeps its last value; "id=1&x&id=3" yields args
 					// {id: "3"}.
 					string[] pairSplit = argPair.Split(new char[]{ '=' });
 					if (pairSplit.Length > 1) {

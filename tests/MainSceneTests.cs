@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// The main scene's jobs, played by taps in the scene that host/ builds.
+// What the main scene does, played by taps in the scene that host/ builds.
 public class MainSceneTests : GameTest
 {
     static readonly string[] Room10 = { "d10shelfDoor_btn", "d10drawer_btn", "d10bell_btn", "d10picture_btn" };

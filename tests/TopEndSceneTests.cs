@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// The top and end scenes' jobs, played by taps in the scenes that host/ builds.
+// What the top and end scenes do, played by taps in the scenes that host/ builds.
 public class TopEndSceneTests : GameTest
 {
     static Texture Texture(string name) => GameObject.Find(name).GetComponent<RawImage>().texture;
